@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class EnemyHealth : MonoBehaviour {
+
+	public float Life; 
+	public float currentLife; 
+	public Animator anim;
+	public UnityEngine.UI.Slider healthBar; 
+	public bool AnimYes = true;
+	public GameObject BloodEFX;
+	private AudioSource mySound; 
+	public AudioClip hitSound; 
+
+	// Use this for initialization
+	void Start () {
+		mySound = GetComponent<AudioSource>(); 
+		currentLife = Life; 
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		Vector3 temp = transform.position; 
+		if (healthBar != null) { 
+			healthBar.value = currentLife; 
+		}
+		if(currentLife <= 0) { 
+			if(BloodEFX != null) { 
+				Instantiate(BloodEFX, temp, Quaternion.identity); 
+			}
+			Destroy(gameObject); 
+		}
+	}
+
+	public void DamageLife(float dl) 
+	{
+		currentLife = currentLife - dl; 
+		if (hitSound != null && !mySound.isPlaying) {
+			mySound.PlayOneShot(hitSound);
+		}
+		if(AnimYes) { 
+			anim.SetInteger ("EnemyState", 4);
+		}
+	}
+}
