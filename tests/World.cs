@@ -47,6 +47,14 @@ static class World
 		}
 	}
 
+	public static void RunUntil(Func<bool> done, float seconds)
+	{
+		for (int frame = 0; frame < seconds / 0.02f && !done(); frame++)
+		{
+			Engine.Frame();
+		}
+	}
+
 	public static bool Click(string name)
 	{
 		bool clicked = Engine.Click(UnityEngine.Object.FindObjectsOfType<Button>().First(b => b.name == name));
