@@ -170,8 +170,7 @@ public class LevelTests
 		Assert.Equal(0, PlayerPrefs.GetInt("abclevel2"));
 	}
 
-	[Fact]
-	public void TheTimerShowsSecondsAndGoesOnAfterAPauseFromWhereItStopped()
+	static Text Timer(State form)
 	{
 		TimeSetup timer = null;
 		World.Load(() =>
@@ -179,14 +178,21 @@ public class LevelTests
 			GameObject time = new GameObject("Time");
 			time.AddComponent<Text>();
 			timer = time.AddComponent<TimeSetup>();
+			timer.TimeState = form;
 		});
-		Text text = timer.GetComponent<Text>();
+		return timer.GetComponent<Text>();
+	}
+
+	[Fact]
+	public void TheTimerShowsSecondsAndGoesOnAfterAPauseFromWhereItStopped()
+	{
+		Text text = Timer(State.Seconds);
 		Engine.Run(2.5f);
 		Assert.Equal("2 Sec", text.text);
-		timer.PauseMode(true);
+		TimeSetup.instance.PauseMode(true);
 		Engine.Run(3);
 		Assert.Equal("2 Sec", text.text);
-		timer.PauseMode(false);
+		TimeSetup.instance.PauseMode(false);
 		Engine.Run(1);
 		Assert.Equal("3 Sec", text.text);
 	}
@@ -194,16 +200,9 @@ public class LevelTests
 	[Fact]
 	public void TheTimerShowsMinutesAndSeconds()
 	{
-		TimeSetup timer = null;
-		World.Load(() =>
-		{
-			GameObject time = new GameObject("Time");
-			time.AddComponent<Text>();
-			timer = time.AddComponent<TimeSetup>();
-			timer.TimeState = State.SecondsAndMinutes;
-		});
+		Text text = Timer(State.SecondsAndMinutes);
 		Engine.Run(65.5f);
-		Assert.Equal("1 m : 5 s", timer.GetComponent<Text>().text);
+		Assert.Equal("1 m : 5 s", text.text);
 	}
 
 	[Fact]

@@ -61,7 +61,6 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public Collider2D collider;
-		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
 	}
 
