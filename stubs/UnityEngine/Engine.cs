@@ -33,12 +33,12 @@ namespace UnityEngine
 			{
 				LoadScene();
 			}
-			foreach (MonoBehaviour script in Scripts().Where(s => !s.awoken))
+			foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>().Where(s => !s.awoken))
 			{
 				script.awoken = true;
 				Send(script, "Awake");
 			}
-			foreach (MonoBehaviour script in Scripts().Where(s => !s.started && s.enabled))
+			foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>().Where(s => !s.started && s.enabled))
 			{
 				script.started = true;
 				Send(script, "Start");
@@ -117,12 +117,9 @@ namespace UnityEngine
 			return original;
 		}
 
-		static List<MonoBehaviour> Scripts() =>
-			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-
 		static void Call(string method)
 		{
-			foreach (MonoBehaviour script in Scripts())
+			foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>())
 			{
 				if (script.started && script.enabled && script.gameObject.activeInHierarchy)
 				{
