@@ -34,9 +34,10 @@ namespace UnityEngine
 			{
 				for (Transform t = transform; t != null; t = t.parent)
 				{
-					if (t.GetComponent<Rigidbody2D>() != null)
+					Rigidbody2D found = t.GetComponent<Rigidbody2D>();
+					if (found != null)
 					{
-						return t.GetComponent<Rigidbody2D>();
+						return found;
 					}
 				}
 				return null;
