@@ -103,5 +103,12 @@ public class PlayerTests
 		Assert.Equal(player.x, camera.position.x, 3);
 		Assert.Equal(player.y + 0.5f, camera.position.y, 3);
 		Assert.Equal(-10f, camera.position.z);
+
+		World.Load(() =>
+		{
+			Scenes.Player(2, 0.5f);
+			new GameObject("Main Camera").AddComponent<CamaraController>().transform.position = new Vector3(2, 1, -10);
+		});
+		Assert.Equal(-10f, World.Find("Main Camera").transform.position.z);
 	}
 }

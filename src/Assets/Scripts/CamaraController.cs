@@ -7,6 +7,10 @@ public class CamaraController : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
+		if(player == null) 
+		{ 
+			player = GameObject.FindGameObjectWithTag ("Player");
+		}
 		if(player != null) 
 		{ 
 			offset = transform.position - player.transform.position;

@@ -16,7 +16,7 @@ public class PauseButton : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        time.PauseMode(false);
+        time.PauseMode(PauseMenu.activeSelf);
 	}
 
     public void PressPauseMenu()
