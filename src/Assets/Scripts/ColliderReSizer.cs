@@ -11,8 +11,8 @@ public class ColliderReSizer : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		myCollider = GetComponent<BoxCollider2D>();
-		myCollider.size = new Vector2(currentSize.x, currentSize.y); 
-		myCollider.offset = new Vector2(currentOffset.x, currentOffset.y); 
+		myCollider.size = currentSize; 
+		myCollider.offset = currentOffset; 
 	}
 	
 	// Update is called once per frame
@@ -20,12 +20,12 @@ public class ColliderReSizer : MonoBehaviour {
 	{
 		if(target.DetectCollider()) 
 		{ 
-			myCollider.size = new Vector2(colSize.x, colSize.y); 
-			myCollider.offset = new Vector2(colOffset.x, colOffset.y); 
+			myCollider.size = colSize; 
+			myCollider.offset = colOffset; 
 		}
 		else {
-			myCollider.size = new Vector2(currentSize.x, currentSize.y); 
-			myCollider.offset = new Vector2(currentOffset.x, currentOffset.y); 
+			myCollider.size = currentSize; 
+			myCollider.offset = currentOffset; 
 		}
 	}
 }

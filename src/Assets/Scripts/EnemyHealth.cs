@@ -19,13 +19,12 @@ public class EnemyHealth : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 temp = transform.position; 
 		if (healthBar != null) { 
 			healthBar.value = currentLife; 
 		}
 		if(currentLife <= 0) { 
 			if(BloodEFX != null) { 
-				Instantiate(BloodEFX, temp, Quaternion.identity); 
+				Instantiate(BloodEFX, transform.position, Quaternion.identity); 
 			}
 			Destroy(gameObject); 
 		}

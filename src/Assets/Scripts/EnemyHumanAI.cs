@@ -98,9 +98,7 @@ public class EnemyHumanAI : MonoBehaviour {
 					WaitForSecondForFlip(waitTime); 
 				}
 				else { 
-					Vector3 enemyLock = transform.position; 
-					Vector3 playerLock = playerObj.transform.position; 
-					float dis = enemyLock.x - playerLock.x;
+					float dis = transform.position.x - playerObj.transform.position.x;
 
 					if(Mathf.Abs(dis) > MinDist) {
 

@@ -33,8 +33,7 @@ public class EnemyMovement : MonoBehaviour {
 	void Update () 
 	{
 		EnemyAllDetecterSetup();
-		bool b = me.HitReturn(); 
-		if(b) { 
+		if(me.HitReturn()) { 
 			enemyAnim.SetInteger("EnemyState", 4);
 		}
 		else {

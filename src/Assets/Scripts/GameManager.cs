@@ -207,8 +207,7 @@ public class GameManager : MonoBehaviour
             {
                 myRank++;
             }
-            float x = TimeSetup.instance.GetTime();
-            if (x <= bestTime)
+            if (TimeSetup.instance.GetTime() <= bestTime)
             {
                 myRank++;
             }
@@ -247,7 +246,7 @@ public class GameManager : MonoBehaviour
         {
             currntLifePack -= 1;
             PlayerPrefab.SetActive(true);
-            PlayerPrefab.transform.position = new Vector3(playerPos.x, playerPos.y, playerPos.z);
+            PlayerPrefab.transform.position = playerPos;
             checkPointSet = true;
             if (obj != null && obj2 !=null)
             {

@@ -20,8 +20,7 @@ public class HelthBar : MonoBehaviour {
         {
             if(GameManager.instance != null)
             {
-                bool x = GameManager.instance.GetXBar();
-                if(x)
+                if(GameManager.instance.GetXBar())
                 {
                     if(PlayerHealth.instance != null)
                     {
@@ -32,8 +31,7 @@ public class HelthBar : MonoBehaviour {
             }
             playerHealth = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerHealth>();
 
-            float bars = PlayerHealth.instance.GetPlayerHealth();
-            bar.fillAmount = bars / 100;
+            bar.fillAmount = PlayerHealth.instance.GetPlayerHealth() / 100;
         }
         else
         {

@@ -120,7 +120,6 @@ public class PlayerController : MonoBehaviour {
         }
         else
         {
-            float sty = transform.position.y;
             move.x = horizontal * airSpeed;
         }
 

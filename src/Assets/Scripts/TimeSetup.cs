@@ -44,7 +44,7 @@ public class TimeSetup : MonoBehaviour
                 tim = Mathf.Floor(Time.timeSinceLevelLoad);
             }
 
-            timer = 0 + Mathf.Floor(Time.timeSinceLevelLoad) - tim + tempTime;
+            timer = Mathf.Floor(Time.timeSinceLevelLoad) - tim + tempTime;
 
             if (TimeState == State.Seconds)
             {
