@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class CheckPoint : MonoBehaviour { 
 
-	private GameObject playerPos; 
+	private GameObject player; 
 
 	void OnTriggerEnter2D( Collider2D other ) 
 	{
 		if( other.gameObject.tag == "Player" && GameManager.instance != null ) 
 		{ 
-			playerPos = GameObject.FindGameObjectWithTag( "Player" ); 
-			GameManager.instance.SetCheckPoint( playerPos.transform); 
+			player = GameObject.FindGameObjectWithTag( "Player" ); 
+			GameManager.instance.SetCheckPoint( player.transform); 
 			Destroy(this.gameObject); 
 		}
 	} 

@@ -63,7 +63,7 @@ public class DoorScript : MonoBehaviour {
 		}
 	}
 
-	public void OpenTheDoor(bool x) { 
-		doorSate = x; 
+	public void OpenTheDoor(bool open) { 
+		doorSate = open; 
 	}
 }

@@ -30,9 +30,9 @@ public class EnemyHealth : MonoBehaviour {
 		}
 	}
 
-	public void DamageLife(float dl) 
+	public void DamageLife(float damage) 
 	{
-		currentLife = currentLife - dl; 
+		currentLife = currentLife - damage; 
 		if (hitSound != null && !mySound.isPlaying) {
 			mySound.PlayOneShot(hitSound);
 		}

@@ -220,18 +220,18 @@ public class EnemyHumanAI : MonoBehaviour {
 		}
 	}
 
-	public void EnemyTargetPlayer(bool see, GameObject plyrLoc) {
+	public void EnemyTargetPlayer(bool see, GameObject player) {
 
 		DetectPlayer = see; 
-		playerObj = plyrLoc; 
+		playerObj = player; 
 	}
 
-	void AttackTimer(float x) { 
+	void AttackTimer(float wait) { 
 		
 		if( isGround && !Attacking ) { 
 
 			tempAttack = Time.time; 
-			tempAttackWait = x + tempAttack; 
+			tempAttackWait = wait + tempAttack; 
 			Attacking = true; 
 		}
 		

@@ -37,8 +37,8 @@ public class EnemyMovement : MonoBehaviour {
 			enemyAnim.SetInteger("EnemyState", 4);
 		}
 		else {
-			bool setter = playerFind.DetectCollider(); 
-			if(setter) { 
+			bool playerDetected = playerFind.DetectCollider(); 
+			if(playerDetected) { 
 				if(GameObject.FindGameObjectWithTag("Player")) 
 				{ 
 					Transform playerLocation = GameObject.FindGameObjectWithTag("Player").transform; 
@@ -73,7 +73,7 @@ public class EnemyMovement : MonoBehaviour {
 				enemyBody.transform.localScale = new Vector3(enemyBody.transform.localScale.x, 1, 1);
 			} 
 			
-			if(!setter) {  
+			if(!playerDetected) {  
 				enemyAnim.SetInteger("EnemyState", 1);
 				Vector3 tempvector = new Vector3(currentTarget.position.x, enemyBody.transform.position.y, enemyBody.transform.position.z); 
 				enemyBody.transform.position = Vector3.MoveTowards(enemyBody.transform.position, tempvector, Time.deltaTime * walkSpeed); 

@@ -43,7 +43,7 @@ public class GameManager : MonoBehaviour
     public int myRank = 0;
     GameObject[] bestGold;
     bool finish;
-    bool pointx;
+    bool pointsCounted;
     [Header("Check Point Loads")]
     public Vector3 playerPos;
     [Header("Check Point Loads")]
@@ -76,7 +76,7 @@ public class GameManager : MonoBehaviour
         CanvasGroup overgroup = OverMenu.GetComponent<CanvasGroup>();
         overgroup.alpha = 0f;
         finish = false;
-        pointx = false;
+        pointsCounted = false;
         bestGold = GameObject.FindGameObjectsWithTag("Gold");
         currntLifePack = TotalLifePck;
         checkPointSet = false;
@@ -200,9 +200,9 @@ public class GameManager : MonoBehaviour
 
     void PointDesider()
     {
-        if (!pointx)
+        if (!pointsCounted)
         {
-            pointx = true;
+            pointsCounted = true;
             if (bestGold.Length == totalGold)
             {
                 myRank++;

@@ -13,7 +13,7 @@ public class HumanEnemy : MonoBehaviour {
     public GameObject BooldEffect;
     public GameObject Parent;
     public GameObject enemySaw;
-    bool x;
+    bool bloodSpawned;
     float healthBarval ;
     public bool hit = false;
     public Slider bar;
@@ -34,13 +34,13 @@ public class HumanEnemy : MonoBehaviour {
         bar.value = healthBarval;
         if (currentHealth <= 0 )
         {
-            if(!x)
+            if(!bloodSpawned)
             {
                 if(BooldEffect != null)
                 {
                     Instantiate(BooldEffect, this.transform.position, Quaternion.identity);
                 }
-                x = true;
+                bloodSpawned = true;
             }
             if( Parent != null)
             {
@@ -64,15 +64,15 @@ public class HumanEnemy : MonoBehaviour {
            
     }
 
-    public void BodyDamager(float x)
+    public void BodyDamager(float damage)
     {
-        currentHealth -= x;
+        currentHealth -= damage;
         anim.SetInteger("EnemyState", 4);
     }
 
-    public void HitEnter(int x)
+    public void HitEnter(int hitState)
     {
-        if(x == 0) {
+        if(hitState == 0) {
             hit = false;
 
         }
@@ -88,9 +88,9 @@ public class HumanEnemy : MonoBehaviour {
         healthBarval = (currentHealth * 100) / Health;
     }
 
-    public void EnemySawSetup(int x)
+    public void EnemySawSetup(int sawState)
     {
-        if(x==1)
+        if(sawState==1)
         {
             enemySaw.SetActive(true);
         }

@@ -21,13 +21,13 @@ public class MainMenuManager : MonoBehaviour {
 
 	public void ButtonStatus() 
 	{
-		string str = "abclevel"; 
-		string newStr;
+		string keyPrefix = "abclevel"; 
+		string levelKey;
 		for(int i = 0; i < levelButtons.Length; i++) { 
-			newStr = str+(i+2); 
-			Debug.Log(newStr+" "+PlayerPrefs.HasKey(newStr)); 
-			if (PlayerPrefs.HasKey(newStr)) { 
-				if(PlayerPrefs.GetInt(newStr) == 1) {
+			levelKey = keyPrefix+(i+2); 
+			Debug.Log(levelKey+" "+PlayerPrefs.HasKey(levelKey)); 
+			if (PlayerPrefs.HasKey(levelKey)) { 
+				if(PlayerPrefs.GetInt(levelKey) == 1) {
 					levelButtons[i].interactable = true; 
 				}
 				else {
@@ -40,9 +40,9 @@ public class MainMenuManager : MonoBehaviour {
 		}
 	}
 
-	public void SelectLevelPanal(bool x) 
+	public void SelectLevelPanal(bool show) 
 	{ 
-		levelSelectPanal.SetActive(x); 
+		levelSelectPanal.SetActive(show); 
 	}
 	
 	public void StartLevelA()

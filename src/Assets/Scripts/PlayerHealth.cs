@@ -37,9 +37,9 @@ public class PlayerHealth : MonoBehaviour {
             this.gameObject.SetActive(false);
         }
 	}
-    public void DamageLife(float dl)
+    public void DamageLife(float damage)
     {
-        currentLife = currentLife - dl;
+        currentLife = currentLife - damage;
 
         if (hitSound != null && !mySound.isPlaying)
         {

@@ -12,9 +12,9 @@ public class TimeSetup : MonoBehaviour
     public static TimeSetup instance;
 
     // accepted var
-    float timer, tempTime, tim;
+    float timer, tempTime, resumeTime;
     public bool timePause;
-    bool temp;
+    bool wasPaused;
 
     public State TimeState;
     Text timeDisplayText;
@@ -38,13 +38,13 @@ public class TimeSetup : MonoBehaviour
     {
         if (timePause == false)
         {
-            if (temp == true)
+            if (wasPaused == true)
             {
-                temp = false;
-                tim = Mathf.Floor(Time.timeSinceLevelLoad);
+                wasPaused = false;
+                resumeTime = Mathf.Floor(Time.timeSinceLevelLoad);
             }
 
-            timer = Mathf.Floor(Time.timeSinceLevelLoad) - tim + tempTime;
+            timer = Mathf.Floor(Time.timeSinceLevelLoad) - resumeTime + tempTime;
 
             if (TimeState == State.Seconds)
             {
@@ -58,7 +58,7 @@ public class TimeSetup : MonoBehaviour
 
         if (timePause == true)
         {
-            temp = true;
+            wasPaused = true;
             tempTime = timer;
         }
     }
